@@ -1,0 +1,11 @@
+namespace ValdaTia.Model
+{
+	/// <summary>
+	/// Declares no members of its own; everything it offers comes from BaseIT.
+	/// </summary>
+	public class Record : BaseIT
+	{
+		public Record()
+		{ }
+	}
+}

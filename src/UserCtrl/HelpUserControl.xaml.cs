@@ -1,0 +1,17 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+namespace ValdaTia.UserCtrl
+{
+  public partial class HelpUserControl : System.Windows.Controls.UserControl
+  {
+    /// <summary>
+    /// Constructor
+    /// </summary>
+    public HelpUserControl()
+    {
+      // The help content lives entirely in the XAML; nothing else is set up here.
+      this.InitializeComponent();
+    }
+  }
+}

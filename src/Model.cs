@@ -843,5 +843,1589 @@ namespace ValdaTia
 			entity.OrderTbl = null;
 		}
 	}
+
+	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="ValdaTia")]
+	public class DataClassesDataContext : System.Data.Linq.DataContext
+	{
+		private static System.Data.Linq.Mapping.MappingSource mappingSource = new AttributeMappingSource();
+
+		/// <summary>
+		/// Opens the database that the connection string ValdaTiaConnectionString of the config
+		/// file names, through the provider that its providerName names.
+		/// </summary>
+		public DataClassesDataContext() : 
+				base(CreateConnection(), mappingSource)
+		{
+		}
+
+		private static IDbConnection CreateConnection()
+		{
+			System.Configuration.ConnectionStringSettings settings = System.Configuration.ConfigurationManager.ConnectionStrings["ValdaTiaConnectionString"];
+			IDbConnection connection = System.Data.Common.DbProviderFactories.GetFactory(settings.ProviderName).CreateConnection();
+			connection.ConnectionString = settings.ConnectionString;
+			return connection;
+		}
+
+		public System.Data.Linq.Table<PositionTbl> PositionTbl
+		{
+			get
+			{
+				return this.GetTable<PositionTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<CategoryTbl> CategoryTbl
+		{
+			get
+			{
+				return this.GetTable<CategoryTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<DiscountTbl> DiscountTbl
+		{
+			get
+			{
+				return this.GetTable<DiscountTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<OrderTbl> OrderTbl
+		{
+			get
+			{
+				return this.GetTable<OrderTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<ItemTbl> ItemTbl
+		{
+			get
+			{
+				return this.GetTable<ItemTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<CustomerTbl> CustomerTbl
+		{
+			get
+			{
+				return this.GetTable<CustomerTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<PaymentTbl> PaymentTbl
+		{
+			get
+			{
+				return this.GetTable<PaymentTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<StatusTbl> StatusTbl
+		{
+			get
+			{
+				return this.GetTable<StatusTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<StoreTbl> StoreTbl
+		{
+			get
+			{
+				return this.GetTable<StoreTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<EventTbl> EventTbl
+		{
+			get
+			{
+				return this.GetTable<EventTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<EnrollmentTbl> EnrollmentTbl
+		{
+			get
+			{
+				return this.GetTable<EnrollmentTbl>();
+			}
+		}
+
+		public System.Data.Linq.Table<CompanyTbl> CompanyTbl
+		{
+			get
+			{
+				return this.GetTable<CompanyTbl>();
+			}
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.ItemTbl")]
+	public class ItemTbl : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private int _Id;
+		
+		private string _CodeCategory;
+		
+		private EntitySet<PositionTbl> _PositionTbl;
+		
+		private EntityRef<CategoryTbl> _CategoryTbl;
+
+		public ItemTbl()
+		{
+			this._PositionTbl = new EntitySet<PositionTbl>(new Action<PositionTbl>(this.attach_PositionTbl), new Action<PositionTbl>(this.detach_PositionTbl));
+			this._CategoryTbl = default(EntityRef<CategoryTbl>);
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Id", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int Id
+		{
+			get
+			{
+				return this._Id;
+			}
+			set
+			{
+				if ((this._Id != value))
+				{
+					this.SendPropertyChanging();
+					this._Id = value;
+					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CodeCategory", DbType="VarChar(3) NOT NULL", CanBeNull=false)]
+		public string CodeCategory
+		{
+			get
+			{
+				return this._CodeCategory;
+			}
+			set
+			{
+				if ((this._CodeCategory != value))
+				{
+					if (this._CategoryTbl.HasLoadedOrAssignedValue)
+					{
+						throw new System.Data.Linq.ForeignKeyReferenceAlreadyHasValueException();
+					}
+					this.SendPropertyChanging();
+					this._CodeCategory = value;
+					this.SendPropertyChanged("CodeCategory");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="ItemTbl_PositionTbl", Storage="_PositionTbl", ThisKey="Id", OtherKey="IdItem")]
+		public EntitySet<PositionTbl> PositionTbl
+		{
+			get
+			{
+				return this._PositionTbl;
+			}
+			set
+			{
+				this._PositionTbl.Assign(value);
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="CategoryTbl_ItemTbl", Storage="_CategoryTbl", ThisKey="CodeCategory", OtherKey="Code", IsForeignKey=true)]
+		public CategoryTbl CategoryTbl
+		{
+			get
+			{
+				return this._CategoryTbl.Entity;
+			}
+			set
+			{
+				CategoryTbl previousValue = this._CategoryTbl.Entity;
+				if (((previousValue != value) 
+							|| (this._CategoryTbl.HasLoadedOrAssignedValue == false)))
+				{
+					this.SendPropertyChanging();
+					if ((previousValue != null))
+					{
+						this._CategoryTbl.Entity = null;
+						previousValue.ItemTbl.Remove(this);
+					}
+					this._CategoryTbl.Entity = value;
+					if ((value != null))
+					{
+						value.ItemTbl.Add(this);
+						this._CodeCategory = value.Code;
+					}
+					else
+					{
+						this._CodeCategory = default(string);
+					}
+					this.SendPropertyChanged("CategoryTbl");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+
+		private void attach_PositionTbl(PositionTbl entity)
+		{
+			this.SendPropertyChanging();
+			entity.ItemTbl = this;
+		}
+
+		private void detach_PositionTbl(PositionTbl entity)
+		{
+			this.SendPropertyChanging();
+			entity.ItemTbl = null;
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CustomerTbl")]
+	public class CustomerTbl : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private int _Id;
+		
+		private int _IdStatus;
+		
+		private string _IdentNumber;
+		
+		private string _FirstName;
+		
+		private string _LastName;
+		
+		private int _Age;
+		
+		private string _Street;
+		
+		private string _HouseNumber;
+		
+		private string _ZipCode;
+		
+		private string _City;
+		
+		private string _Country;
+		
+		private string _Email;
+		
+		private string _Phone;
+		
+		private System.DateTime _DT;
+		
+		private EntitySet<OrderTbl> _OrderTbl;
+
+		public CustomerTbl()
+		{
+			this._OrderTbl = new EntitySet<OrderTbl>(new Action<OrderTbl>(this.attach_OrderTbl), new Action<OrderTbl>(this.detach_OrderTbl));
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Id", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int Id
+		{
+			get
+			{
+				return this._Id;
+			}
+			set
+			{
+				if ((this._Id != value))
+				{
+					this.SendPropertyChanging();
+					this._Id = value;
+					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IdStatus", DbType="Int NOT NULL")]
+		public int IdStatus
+		{
+			get
+			{
+				return this._IdStatus;
+			}
+			set
+			{
+				if ((this._IdStatus != value))
+				{
+					this.SendPropertyChanging();
+					this._IdStatus = value;
+					this.SendPropertyChanged("IdStatus");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IdentNumber", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string IdentNumber
+		{
+			get
+			{
+				return this._IdentNumber;
+			}
+			set
+			{
+				if ((this._IdentNumber != value))
+				{
+					this.SendPropertyChanging();
+					this._IdentNumber = value;
+					this.SendPropertyChanged("IdentNumber");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_FirstName", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string FirstName
+		{
+			get
+			{
+				return this._FirstName;
+			}
+			set
+			{
+				if ((this._FirstName != value))
+				{
+					this.SendPropertyChanging();
+					this._FirstName = value;
+					this.SendPropertyChanged("FirstName");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LastName", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string LastName
+		{
+			get
+			{
+				return this._LastName;
+			}
+			set
+			{
+				if ((this._LastName != value))
+				{
+					this.SendPropertyChanging();
+					this._LastName = value;
+					this.SendPropertyChanged("LastName");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Age", DbType="Int NOT NULL")]
+		public int Age
+		{
+			get
+			{
+				return this._Age;
+			}
+			set
+			{
+				if ((this._Age != value))
+				{
+					this.SendPropertyChanging();
+					this._Age = value;
+					this.SendPropertyChanged("Age");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Street", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Street
+		{
+			get
+			{
+				return this._Street;
+			}
+			set
+			{
+				if ((this._Street != value))
+				{
+					this.SendPropertyChanging();
+					this._Street = value;
+					this.SendPropertyChanged("Street");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_HouseNumber", DbType="VarChar(8) NOT NULL", CanBeNull=false)]
+		public string HouseNumber
+		{
+			get
+			{
+				return this._HouseNumber;
+			}
+			set
+			{
+				if ((this._HouseNumber != value))
+				{
+					this.SendPropertyChanging();
+					this._HouseNumber = value;
+					this.SendPropertyChanged("HouseNumber");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ZipCode", DbType="VarChar(8) NOT NULL", CanBeNull=false)]
+		public string ZipCode
+		{
+			get
+			{
+				return this._ZipCode;
+			}
+			set
+			{
+				if ((this._ZipCode != value))
+				{
+					this.SendPropertyChanging();
+					this._ZipCode = value;
+					this.SendPropertyChanged("ZipCode");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_City", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string City
+		{
+			get
+			{
+				return this._City;
+			}
+			set
+			{
+				if ((this._City != value))
+				{
+					this.SendPropertyChanging();
+					this._City = value;
+					this.SendPropertyChanged("City");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Country", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Country
+		{
+			get
+			{
+				return this._Country;
+			}
+			set
+			{
+				if ((this._Country != value))
+				{
+					this.SendPropertyChanging();
+					this._Country = value;
+					this.SendPropertyChanged("Country");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Email", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Email
+		{
+			get
+			{
+				return this._Email;
+			}
+			set
+			{
+				if ((this._Email != value))
+				{
+					this.SendPropertyChanging();
+					this._Email = value;
+					this.SendPropertyChanged("Email");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Phone", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Phone
+		{
+			get
+			{
+				return this._Phone;
+			}
+			set
+			{
+				if ((this._Phone != value))
+				{
+					this.SendPropertyChanging();
+					this._Phone = value;
+					this.SendPropertyChanged("Phone");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DT", DbType="DateTime NOT NULL")]
+		public System.DateTime DT
+		{
+			get
+			{
+				return this._DT;
+			}
+			set
+			{
+				if ((this._DT != value))
+				{
+					this.SendPropertyChanging();
+					this._DT = value;
+					this.SendPropertyChanged("DT");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="CustomerTbl_OrderTbl", Storage="_OrderTbl", ThisKey="Id", OtherKey="IdCustomer")]
+		public EntitySet<OrderTbl> OrderTbl
+		{
+			get
+			{
+				return this._OrderTbl;
+			}
+			set
+			{
+				this._OrderTbl.Assign(value);
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+
+		private void attach_OrderTbl(OrderTbl entity)
+		{
+			this.SendPropertyChanging();
+			entity.CustomerTbl = this;
+		}
+
+		private void detach_OrderTbl(OrderTbl entity)
+		{
+			this.SendPropertyChanging();
+			entity.CustomerTbl = null;
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.PaymentTbl")]
+	public class PaymentTbl : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private int _Id;
+		
+		private string _Title;
+		
+		private EntitySet<OrderTbl> _OrderTbl;
+
+		public PaymentTbl()
+		{
+			this._OrderTbl = new EntitySet<OrderTbl>(new Action<OrderTbl>(this.attach_OrderTbl), new Action<OrderTbl>(this.detach_OrderTbl));
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Id", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int Id
+		{
+			get
+			{
+				return this._Id;
+			}
+			set
+			{
+				if ((this._Id != value))
+				{
+					this.SendPropertyChanging();
+					this._Id = value;
+					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Title", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Title
+		{
+			get
+			{
+				return this._Title;
+			}
+			set
+			{
+				if ((this._Title != value))
+				{
+					this.SendPropertyChanging();
+					this._Title = value;
+					this.SendPropertyChanged("Title");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.AssociationAttribute(Name="PaymentTbl_OrderTbl", Storage="_OrderTbl", ThisKey="Id", OtherKey="IdPayment")]
+		public EntitySet<OrderTbl> OrderTbl
+		{
+			get
+			{
+				return this._OrderTbl;
+			}
+			set
+			{
+				this._OrderTbl.Assign(value);
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+
+		private void attach_OrderTbl(OrderTbl entity)
+		{
+			this.SendPropertyChanging();
+			entity.PaymentTbl = this;
+		}
+
+		private void detach_OrderTbl(OrderTbl entity)
+		{
+			this.SendPropertyChanging();
+			entity.PaymentTbl = null;
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.StatusTbl")]
+	public class StatusTbl : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private int _Id;
+		
+		private string _Title;
+
+		public StatusTbl()
+		{
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Id", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int Id
+		{
+			get
+			{
+				return this._Id;
+			}
+			set
+			{
+				if ((this._Id != value))
+				{
+					this.SendPropertyChanging();
+					this._Id = value;
+					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Title", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Title
+		{
+			get
+			{
+				return this._Title;
+			}
+			set
+			{
+				if ((this._Title != value))
+				{
+					this.SendPropertyChanging();
+					this._Title = value;
+					this.SendPropertyChanged("Title");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.StoreTbl")]
+	public class StoreTbl : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private string _Code;
+		
+		private string _Title;
+		
+		private string _Text;
+
+		public StoreTbl()
+		{
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Code", DbType="VarChar(3) NOT NULL", CanBeNull=false, IsPrimaryKey=true)]
+		public string Code
+		{
+			get
+			{
+				return this._Code;
+			}
+			set
+			{
+				if ((this._Code != value))
+				{
+					this.SendPropertyChanging();
+					this._Code = value;
+					this.SendPropertyChanged("Code");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Title", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Title
+		{
+			get
+			{
+				return this._Title;
+			}
+			set
+			{
+				if ((this._Title != value))
+				{
+					this.SendPropertyChanging();
+					this._Title = value;
+					this.SendPropertyChanged("Title");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Text", DbType="VarChar(120) NOT NULL", CanBeNull=false)]
+		public string Text
+		{
+			get
+			{
+				return this._Text;
+			}
+			set
+			{
+				if ((this._Text != value))
+				{
+					this.SendPropertyChanging();
+					this._Text = value;
+					this.SendPropertyChanged("Text");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.EventTbl")]
+	public class EventTbl : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private int _Id;
+		
+		private string _Code;
+		
+		private System.DateTime _Appointment;
+		
+		private string _Title;
+		
+		private string _Text;
+		
+		private int _MaxMember;
+		
+		private float _Price;
+		
+		private System.DateTime _DT;
+
+		public EventTbl()
+		{
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Id", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int Id
+		{
+			get
+			{
+				return this._Id;
+			}
+			set
+			{
+				if ((this._Id != value))
+				{
+					this.SendPropertyChanging();
+					this._Id = value;
+					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Code", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Code
+		{
+			get
+			{
+				return this._Code;
+			}
+			set
+			{
+				if ((this._Code != value))
+				{
+					this.SendPropertyChanging();
+					this._Code = value;
+					this.SendPropertyChanged("Code");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Appointment", DbType="DateTime NOT NULL")]
+		public System.DateTime Appointment
+		{
+			get
+			{
+				return this._Appointment;
+			}
+			set
+			{
+				if ((this._Appointment != value))
+				{
+					this.SendPropertyChanging();
+					this._Appointment = value;
+					this.SendPropertyChanged("Appointment");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Title", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Title
+		{
+			get
+			{
+				return this._Title;
+			}
+			set
+			{
+				if ((this._Title != value))
+				{
+					this.SendPropertyChanging();
+					this._Title = value;
+					this.SendPropertyChanged("Title");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Text", DbType="VarChar(480) NOT NULL", CanBeNull=false)]
+		public string Text
+		{
+			get
+			{
+				return this._Text;
+			}
+			set
+			{
+				if ((this._Text != value))
+				{
+					this.SendPropertyChanging();
+					this._Text = value;
+					this.SendPropertyChanged("Text");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MaxMember", DbType="Int NOT NULL")]
+		public int MaxMember
+		{
+			get
+			{
+				return this._MaxMember;
+			}
+			set
+			{
+				if ((this._MaxMember != value))
+				{
+					this.SendPropertyChanging();
+					this._MaxMember = value;
+					this.SendPropertyChanged("MaxMember");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Price", DbType="Real NOT NULL")]
+		public float Price
+		{
+			get
+			{
+				return this._Price;
+			}
+			set
+			{
+				if ((this._Price != value))
+				{
+					this.SendPropertyChanging();
+					this._Price = value;
+					this.SendPropertyChanged("Price");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DT", DbType="DateTime NOT NULL")]
+		public System.DateTime DT
+		{
+			get
+			{
+				return this._DT;
+			}
+			set
+			{
+				if ((this._DT != value))
+				{
+					this.SendPropertyChanging();
+					this._DT = value;
+					this.SendPropertyChanged("DT");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.EnrollmentTbl")]
+	public class EnrollmentTbl : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private int _IdEvent;
+		
+		private int _IdCustomer;
+		
+		private int _IdPayment;
+		
+		private bool _Paid;
+		
+		private System.Nullable<int> _CountMember;
+		
+		private float _EventPrice;
+		
+		private float _TotalPrice;
+		
+		private System.DateTime _DT;
+
+		public EnrollmentTbl()
+		{
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IdEvent", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int IdEvent
+		{
+			get
+			{
+				return this._IdEvent;
+			}
+			set
+			{
+				if ((this._IdEvent != value))
+				{
+					this.SendPropertyChanging();
+					this._IdEvent = value;
+					this.SendPropertyChanged("IdEvent");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IdCustomer", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int IdCustomer
+		{
+			get
+			{
+				return this._IdCustomer;
+			}
+			set
+			{
+				if ((this._IdCustomer != value))
+				{
+					this.SendPropertyChanging();
+					this._IdCustomer = value;
+					this.SendPropertyChanged("IdCustomer");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IdPayment", DbType="Int NOT NULL")]
+		public int IdPayment
+		{
+			get
+			{
+				return this._IdPayment;
+			}
+			set
+			{
+				if ((this._IdPayment != value))
+				{
+					this.SendPropertyChanging();
+					this._IdPayment = value;
+					this.SendPropertyChanged("IdPayment");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Paid", DbType="Bit NOT NULL")]
+		public bool Paid
+		{
+			get
+			{
+				return this._Paid;
+			}
+			set
+			{
+				if ((this._Paid != value))
+				{
+					this.SendPropertyChanging();
+					this._Paid = value;
+					this.SendPropertyChanged("Paid");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_CountMember", DbType="Int")]
+		public System.Nullable<int> CountMember
+		{
+			get
+			{
+				return this._CountMember;
+			}
+			set
+			{
+				if ((this._CountMember != value))
+				{
+					this.SendPropertyChanging();
+					this._CountMember = value;
+					this.SendPropertyChanged("CountMember");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_EventPrice", DbType="Real NOT NULL")]
+		public float EventPrice
+		{
+			get
+			{
+				return this._EventPrice;
+			}
+			set
+			{
+				if ((this._EventPrice != value))
+				{
+					this.SendPropertyChanging();
+					this._EventPrice = value;
+					this.SendPropertyChanged("EventPrice");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TotalPrice", DbType="Real NOT NULL")]
+		public float TotalPrice
+		{
+			get
+			{
+				return this._TotalPrice;
+			}
+			set
+			{
+				if ((this._TotalPrice != value))
+				{
+					this.SendPropertyChanging();
+					this._TotalPrice = value;
+					this.SendPropertyChanged("TotalPrice");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_DT", DbType="DateTime NOT NULL")]
+		public System.DateTime DT
+		{
+			get
+			{
+				return this._DT;
+			}
+			set
+			{
+				if ((this._DT != value))
+				{
+					this.SendPropertyChanging();
+					this._DT = value;
+					this.SendPropertyChanged("DT");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
+
+	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CompanyTbl")]
+	public class CompanyTbl : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
+
+		private int _Id;
+		
+		private string _Name;
+		
+		private string _Slogan;
+		
+		private string _Street;
+		
+		private string _HouseNumber;
+		
+		private string _ZipCode;
+		
+		private string _City;
+		
+		private string _Phone;
+		
+		private string _Fax;
+		
+		private string _Email;
+		
+		private string _Web;
+		
+		private string _TradeId;
+		
+		private string _LangCode;
+		
+		private string _Currency;
+		
+		private float _Vat;
+		
+		private int _IdTheme;
+
+		public CompanyTbl()
+		{
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Id", DbType="Int NOT NULL", IsPrimaryKey=true)]
+		public int Id
+		{
+			get
+			{
+				return this._Id;
+			}
+			set
+			{
+				if ((this._Id != value))
+				{
+					this.SendPropertyChanging();
+					this._Id = value;
+					this.SendPropertyChanged("Id");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Name", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Name
+		{
+			get
+			{
+				return this._Name;
+			}
+			set
+			{
+				if ((this._Name != value))
+				{
+					this.SendPropertyChanging();
+					this._Name = value;
+					this.SendPropertyChanged("Name");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Slogan", DbType="VarChar(120) NOT NULL", CanBeNull=false)]
+		public string Slogan
+		{
+			get
+			{
+				return this._Slogan;
+			}
+			set
+			{
+				if ((this._Slogan != value))
+				{
+					this.SendPropertyChanging();
+					this._Slogan = value;
+					this.SendPropertyChanged("Slogan");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Street", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Street
+		{
+			get
+			{
+				return this._Street;
+			}
+			set
+			{
+				if ((this._Street != value))
+				{
+					this.SendPropertyChanging();
+					this._Street = value;
+					this.SendPropertyChanged("Street");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_HouseNumber", DbType="VarChar(8) NOT NULL", CanBeNull=false)]
+		public string HouseNumber
+		{
+			get
+			{
+				return this._HouseNumber;
+			}
+			set
+			{
+				if ((this._HouseNumber != value))
+				{
+					this.SendPropertyChanging();
+					this._HouseNumber = value;
+					this.SendPropertyChanged("HouseNumber");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_ZipCode", DbType="VarChar(8) NOT NULL", CanBeNull=false)]
+		public string ZipCode
+		{
+			get
+			{
+				return this._ZipCode;
+			}
+			set
+			{
+				if ((this._ZipCode != value))
+				{
+					this.SendPropertyChanging();
+					this._ZipCode = value;
+					this.SendPropertyChanged("ZipCode");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_City", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string City
+		{
+			get
+			{
+				return this._City;
+			}
+			set
+			{
+				if ((this._City != value))
+				{
+					this.SendPropertyChanging();
+					this._City = value;
+					this.SendPropertyChanged("City");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Phone", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Phone
+		{
+			get
+			{
+				return this._Phone;
+			}
+			set
+			{
+				if ((this._Phone != value))
+				{
+					this.SendPropertyChanging();
+					this._Phone = value;
+					this.SendPropertyChanged("Phone");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Fax", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Fax
+		{
+			get
+			{
+				return this._Fax;
+			}
+			set
+			{
+				if ((this._Fax != value))
+				{
+					this.SendPropertyChanging();
+					this._Fax = value;
+					this.SendPropertyChanged("Fax");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Email", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Email
+		{
+			get
+			{
+				return this._Email;
+			}
+			set
+			{
+				if ((this._Email != value))
+				{
+					this.SendPropertyChanging();
+					this._Email = value;
+					this.SendPropertyChanged("Email");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Web", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string Web
+		{
+			get
+			{
+				return this._Web;
+			}
+			set
+			{
+				if ((this._Web != value))
+				{
+					this.SendPropertyChanging();
+					this._Web = value;
+					this.SendPropertyChanged("Web");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_TradeId", DbType="VarChar(40) NOT NULL", CanBeNull=false)]
+		public string TradeId
+		{
+			get
+			{
+				return this._TradeId;
+			}
+			set
+			{
+				if ((this._TradeId != value))
+				{
+					this.SendPropertyChanging();
+					this._TradeId = value;
+					this.SendPropertyChanged("TradeId");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LangCode", DbType="VarChar(2) NOT NULL", CanBeNull=false)]
+		public string LangCode
+		{
+			get
+			{
+				return this._LangCode;
+			}
+			set
+			{
+				if ((this._LangCode != value))
+				{
+					this.SendPropertyChanging();
+					this._LangCode = value;
+					this.SendPropertyChanged("LangCode");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Currency", DbType="VarChar(5) NOT NULL", CanBeNull=false)]
+		public string Currency
+		{
+			get
+			{
+				return this._Currency;
+			}
+			set
+			{
+				if ((this._Currency != value))
+				{
+					this.SendPropertyChanging();
+					this._Currency = value;
+					this.SendPropertyChanged("Currency");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_Vat", DbType="Real NOT NULL")]
+		public float Vat
+		{
+			get
+			{
+				return this._Vat;
+			}
+			set
+			{
+				if ((this._Vat != value))
+				{
+					this.SendPropertyChanging();
+					this._Vat = value;
+					this.SendPropertyChanged("Vat");
+				}
+			}
+		}
+
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_IdTheme", DbType="Int NOT NULL")]
+		public int IdTheme
+		{
+			get
+			{
+				return this._IdTheme;
+			}
+			set
+			{
+				if ((this._IdTheme != value))
+				{
+					this.SendPropertyChanging();
+					this._IdTheme = value;
+					this.SendPropertyChanged("IdTheme");
+				}
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging;
+		
+		public event PropertyChangedEventHandler PropertyChanged;
+		
+		protected virtual void SendPropertyChanging()
+		{
+			if ((this.PropertyChanging != null))
+			{
+				this.PropertyChanging(this, emptyChangingEventArgs);
+			}
+		}
+		
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if ((this.PropertyChanged != null))
+			{
+				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+	}
 }
 #pragma warning restore 1591

@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Data.SqlClient;
 using ValdaTia;
-using ValdaTia.BusinessLogicLayer;
+using ValdaTia.Model;
 
 
 namespace ValdaTia.SqlLinq

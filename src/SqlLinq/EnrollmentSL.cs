@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Collections.ObjectModel;
 using System.Data.SqlClient;
 using System.Data.Linq.SqlClient;
 
@@ -18,6 +19,68 @@ namespace ValdaTia.SqlLinq  //ValdaTia/SQL/LINQ
         private String message;
         public String Message { get { return message; } private set { message = value; } }
 
+
+
+        // SELECT - * FROM TABLE JOIN ... WHERE IdCustomer=IdCustomer - OK
+        public int SelectAll(int id, int idCustomer, ObservableCollection<Enrollment> enrollmentCollect)
+        {
+            int rtn = -1;
+            using (DataClassesDataContext db = new DataClassesDataContext())
+            {
+                Message = null;
+                if (db == null) Message = "No database connection ! ";
+                if (enrollmentCollect == null) Message += "Not a valid Enrollment collection ! ";
+                if (Message != null) return rtn;
+
+                enrollmentCollect.Clear();
+                try
+                {
+                    var query = from enrollment in db.EnrollmentTbl
+                                join evend in db.EventTbl on enrollment.IdEvent equals evend.Id
+                                join customer in db.CustomerTbl on enrollment.IdCustomer equals customer.Id
+                                join payment in db.PaymentTbl on enrollment.IdPayment equals payment.Id
+                                where enrollment.IdCustomer == idCustomer
+                                orderby evend.Code
+                                select new
+                                {
+                                    enrollment.IdEvent, enrollment.IdCustomer, enrollment.IdPayment, enrollment.Paid,
+                                    enrollment.CountMember, enrollment.EventPrice, enrollment.TotalPrice, enrollment.DT,
+                                    evend.Code, evend.Title, evend.Appointment, evend.Text,
+                                    customer.FirstName, customer.LastName, PaymentTitle = payment.Title
+                                };
+
+                    int count = 0;
+                    foreach (var row in query)
+                    {
+                        int countMember = row.CountMember ?? 0;
+                        enrollmentCollect.Add(new Enrollment
+                        {
+                            IdEvent = row.IdEvent,
+                            IdCustomer = row.IdCustomer,
+                            IdPayment = row.IdPayment,
+                            PaymentTitle = row.PaymentTitle,
+                            Paid = row.Paid,
+                            CountMember = countMember,
+                            EventPrice = row.EventPrice,
+                            TotalPrice = row.TotalPrice,
+                            Discount = row.EventPrice * countMember - row.TotalPrice,
+                            DT = row.DT,
+                            EventCode = row.Code,
+                            EventTitle = row.Title,
+                            EventAppointment = row.Appointment,
+                            EventText = row.Text,
+                            CustomerName = row.FirstName + " " + row.LastName
+                        });
+                        if (id != -1 && id == row.IdEvent) rtn = count;
+                        ++count;
+                    }
+                    return rtn;
+                }
+                catch (SqlException) { /* do nothing */ }
+                Message = "All Enrollments cannot be selected !";
+                return rtn;
+            }
+        }
 
 
         // SELECT - * FROM TABLE WHERE Id=Id - OK

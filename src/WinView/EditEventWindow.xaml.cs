@@ -25,9 +25,10 @@ namespace ValdaTia.WinView {
         public Event EditEvent {get; set;}
 
         /// <summary>
-        /// Only read by the time popup's confirm handler, which parses it into a time of day.
+        /// Typed in the time popup (TwoWay binding) and read by its confirm handler, which parses it
+        /// into a time of day.
         /// </summary>
-        public string NewTimePoint {get; private set;}
+        public string NewTimePoint {get; set;}
 
         /// <summary>
         /// Captured once at load and used both as the default Appointment and as the timestamp.

@@ -213,10 +213,10 @@ namespace ValdaTia.UserCtrl
     /// <param name="e"></param>
     private void btNew_Click(object sender, RoutedEventArgs e)
     {
-      // A new enrollment goes to the event view (tab index 7) so an event can be chosen. GotoEvent
+      // A new enrollment goes to the event view (tab index 2) so an event can be chosen. GotoEvent
       // keeps this pending enrollment alive through Unloaded.
       App.GParam.EditEnrollment = new Model.Enrollment { IdEvent = -1, IdCustomer = App.GParam.ActCustomer.Id };
-      App.GParam.ParentTabC.SelectedIndex = 7;
+      App.GParam.ParentTabC.SelectedIndex = 2;
       App.GParam.GotoEvent = true;
     }
     /// <summary>
@@ -291,6 +291,28 @@ namespace ValdaTia.UserCtrl
       else
         Auxiliary.ShowMessage("Warning", "No Enrollment, which can be printed !", this);
 
+    }
+    /// <summary>
+    /// miInvoice_Click
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    private void miInvoice_Click(object sender, RoutedEventArgs e)
+    {
+      if (this.enrollment != null)
+      {
+        CompanySL compsl = new CompanySL();
+        // The invoice always uses the company record with id 1.
+        CompanyTbl comp = compsl.SelectId(1);
+        if (compsl.Message != null)
+        {
+          Auxiliary.ShowMessage("SQL Error", compsl.Message, this);
+          return;
+        }
+        PrintJob.PrintInvoice(comp, this.enrollment);
+      }
+      else
+        Auxiliary.ShowMessage("Warning", "No Enrollment, which can be invoiced !", this);
     }
     /// <summary>
     /// UserControl_Unloaded

@@ -243,12 +243,12 @@ namespace ValdaTia.UserCtrl
     /// <param name="e"></param>
     private void UserControl_Unloaded(object sender, RoutedEventArgs e)
     {
-      // Leaving while tab index 8 is selected with a pending enrollment writes the selected
+      // Leaving while tab index 3 is selected with a pending enrollment writes the selected
       // event's Id into it; the enrollment view's Loaded uses it when it is above 0. Any other
       // exit discards the pending enrollment.
       ValdaTia.Model.Event evd = (ValdaTia.Model.Event)this.liviCollect.SelectedItem;
-      // wenn Enrllment (8) holen Event  wieder eintragen
-      if (App.GParam.ParentTabC.SelectedIndex == 8 && App.GParam.EditEnrollment != null && evd != null)
+      // wenn Enrllment (3) holen Event  wieder eintragen
+      if (App.GParam.ParentTabC.SelectedIndex == 3 && App.GParam.EditEnrollment != null && evd != null)
           App.GParam.EditEnrollment.IdEvent = evd.Id;
       else
         App.GParam.EditEnrollment = null;

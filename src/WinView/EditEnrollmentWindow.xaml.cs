@@ -157,7 +157,7 @@ namespace ValdaTia.WinView
 			// Writes to the shared App.GParam.EditEnrollment object, so the caller sees the zeroed
 			// total.
 			enrollment.TotalPrice = 0;
-			App.GParam.ParentTabC.SelectedIndex = 7;
+			App.GParam.ParentTabC.SelectedIndex = 2;
 			App.GParam.GotoEvent = true;
 			Close();
 		}

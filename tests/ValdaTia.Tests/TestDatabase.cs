@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using ValdaTia.Model;
+using ValdaTia.SqlLinq;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -23,6 +25,50 @@ namespace ValdaTia.Tests
                     dc.ExecuteCommand("DROP TABLE IF EXISTS [" + table + "]");
                 dc.ExecuteCommand(schema);
             }
+        }
+
+        protected static void AddStatusAndPayment()
+        {
+            new StatusSL().Insert(new Status { Id = 1, Title = "Regular" });
+            new PaymentSL().Insert(new Payment { Id = 1, Title = "Cash" });
+        }
+
+        protected static Customer AddCustomer(int id, string firstName, string lastName)
+        {
+            var customer = new Customer
+            {
+                Id = id, IdStatus = 1, IdentNumber = "ID" + id, FirstName = firstName, LastName = lastName, Age = 30,
+                Street = "Main Street", HouseNumber = "1", ZipCode = "1000", City = "Town", Country = "Land",
+                Email = "mail@example.org", Phone = "123", DT = new DateTime(2026, 1, 5, 10, 0, 0)
+            };
+            var sl = new CustomerSL();
+            sl.Insert(customer);
+            if (sl.Message != null) throw new InvalidOperationException(sl.Message);
+            return customer;
+        }
+
+        protected static Event AddEvent(int id, string code, int maxMember, float price)
+        {
+            var evend = new Event
+            {
+                Id = id, Code = code, Title = "Event " + code, Text = "About " + code, MaxMember = maxMember, Price = price,
+                Appointment = new DateTime(2026, 6, 1, 9, 30, 0), DT = new DateTime(2026, 1, 5)
+            };
+            var sl = new EventSL();
+            sl.Insert(evend);
+            if (sl.Message != null) throw new InvalidOperationException(sl.Message);
+            return evend;
+        }
+
+        protected static void AddEnrollment(int idEvent, int idCustomer, int countMember, float eventPrice, float totalPrice, DateTime dt)
+        {
+            var sl = new EnrollmentSL();
+            sl.Insert(new Enrollment
+            {
+                IdEvent = idEvent, IdCustomer = idCustomer, IdPayment = 1, Paid = true, CountMember = countMember,
+                EventPrice = eventPrice, TotalPrice = totalPrice, DT = dt
+            });
+            if (sl.Message != null) throw new InvalidOperationException(sl.Message);
         }
     }
 }

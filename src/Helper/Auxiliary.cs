@@ -148,7 +148,8 @@ namespace ValdaTia.Helper
         {
             // Only hour and minute patterns are accepted, so the date part of the result is the
             // current date. The result is true when parsing succeeds, despite the Error prefix.
-            string[] formats = { "hh\\:mm tt", "hh\\:mm", "h\\:mm tt", "h\\:mm" };
+            // Without AM/PM the hour runs from 0 to 23, so "14:30" is accepted.
+            string[] formats = { "hh\\:mm tt", "HH\\:mm", "h\\:mm tt", "H\\:mm" };
             return DateTime.TryParseExact(str, formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime);
         }
 

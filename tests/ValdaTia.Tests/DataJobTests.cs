@@ -202,13 +202,7 @@ namespace ValdaTia.Tests
         {
             AddStatusAndPayment();
             AddCustomer(1, "Ann", "Smith");
-            new CategorySL().Insert(new Category { Code = "BKE", Title = "Bikes", Text = "Bikes" });
-            using (var dc = new DataClassesDataContext())
-            {
-                dc.ItemTbl.InsertOnSubmit(new ItemTbl { Id = 1, CodeCategory = "BKE" });
-                dc.ItemTbl.InsertOnSubmit(new ItemTbl { Id = 2, CodeCategory = "BKE" });
-                dc.SubmitChanges();
-            }
+            AddTwoItems();
             var orderSL = new OrderSL();
             var order = new Order
             {
@@ -239,13 +233,7 @@ namespace ValdaTia.Tests
             AddStatusAndPayment();
             AddCustomer(1, "Ann", "Smith");
             AddCustomer(2, "Bob", "Jones");
-            new CategorySL().Insert(new Category { Code = "BKE", Title = "Bikes", Text = "Bikes" });
-            using (var dc = new DataClassesDataContext())
-            {
-                dc.ItemTbl.InsertOnSubmit(new ItemTbl { Id = 1, CodeCategory = "BKE" });
-                dc.ItemTbl.InsertOnSubmit(new ItemTbl { Id = 2, CodeCategory = "BKE" });
-                dc.SubmitChanges();
-            }
+            AddTwoItems();
             var orderSL = new OrderSL();
             var positionSL = new PositionSL();
             orderSL.Insert(new Order { Id = 1, IdCustomer = 1, IdPayment = 1, IdState = 2, Onset = new DateTime(2026, 5, 10), Until = new DateTime(2026, 5, 12), DT = new DateTime(2026, 5, 1) });

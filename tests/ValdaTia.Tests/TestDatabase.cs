@@ -33,6 +33,21 @@ namespace ValdaTia.Tests
             new PaymentSL().Insert(new Payment { Id = 1, Title = "Cash" });
         }
 
+        /// <summary>
+        /// Items 1 and 2 of category BKE. No SL class writes items, so they go in through the data
+        /// context.
+        /// </summary>
+        protected static void AddTwoItems()
+        {
+            new CategorySL().Insert(new Category { Code = "BKE", Title = "Bikes", Text = "Bikes" });
+            using (var dc = new DataClassesDataContext())
+            {
+                dc.ItemTbl.InsertOnSubmit(new ItemTbl { Id = 1, CodeCategory = "BKE" });
+                dc.ItemTbl.InsertOnSubmit(new ItemTbl { Id = 2, CodeCategory = "BKE" });
+                dc.SubmitChanges();
+            }
+        }
+
         protected static Customer AddCustomer(int id, string firstName, string lastName)
         {
             var customer = new Customer

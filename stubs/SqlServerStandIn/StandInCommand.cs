@@ -116,12 +116,7 @@ namespace SqlServerStandIn
             const BindingFlags flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
             ConstructorInfo errorCtor = typeof(SqlError).GetConstructors(flags)
                 .OrderByDescending(c => c.GetParameters().Length).First();
-            object[] args = errorCtor.GetParameters().Select(p =>
-                p.Name == "errorMessage" ? e.Message :
-                p.ParameterType == typeof(string) ? string.Empty :
-                p.ParameterType == typeof(Exception) ? (object)e :
-                p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
-            SqlError error = (SqlError)errorCtor.Invoke(args);
+            SqlError error = (SqlError)errorCtor.Invoke(Arguments(errorCtor, e, null));
 
             SqlErrorCollection errors = (SqlErrorCollection)typeof(SqlErrorCollection)
                 .GetConstructor(flags, null, Type.EmptyTypes, null).Invoke(null);
@@ -131,12 +126,21 @@ namespace SqlServerStandIn
             MethodInfo create = typeof(SqlException).GetMethods(flags)
                 .Where(m => m.Name == "CreateException")
                 .OrderBy(m => m.GetParameters().Length).First();
-            object[] createArgs = create.GetParameters().Select(p =>
+            return (SqlException)create.Invoke(null, Arguments(create, e, errors));
+        }
+
+        /// <summary>
+        /// SQLite's message for the error text, the errors for the collection, the SQLite exception
+        /// as inner exception, and empty or default values for everything else.
+        /// </summary>
+        private static object[] Arguments(MethodBase method, SqliteException e, SqlErrorCollection errors)
+        {
+            return method.GetParameters().Select(p =>
+                p.Name == "errorMessage" ? e.Message :
                 p.ParameterType == typeof(SqlErrorCollection) ? errors :
                 p.ParameterType == typeof(string) ? string.Empty :
                 p.ParameterType == typeof(Exception) ? (object)e :
                 p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
-            return (SqlException)create.Invoke(null, createArgs);
         }
     }
 }

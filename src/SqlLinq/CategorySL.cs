@@ -51,8 +51,7 @@ namespace ValdaTia.SqlLinq
                 // Cleared before the query runs, so after a SqlException the collection keeps the
                 // placeholder and any rows read before the failure.
                 categoryCollect.Clear();
-                // The returned index counts only database rows, not this placeholder. With a term,
-                // a match at index 2 sits at collection position 3.
+                // The returned index counts this placeholder too, so it is the collection position.
                 if (term != null)
                     categoryCollect.Add(new Category
                     {
@@ -72,7 +71,7 @@ namespace ValdaTia.SqlLinq
                             Title = category.Title,
                             Text = category.Text
                         });
-                    var i = 0;
+                    var i = categoryCollect.Count;
                     foreach (var item in items)
                     {
                         categoryCollect.Add(item);

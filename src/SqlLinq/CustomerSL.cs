@@ -178,8 +178,7 @@ namespace ValdaTia.SqlLinq
                 // Property auf doppelten Primary-Key
                 try
                 {
-                    // Message is null afterwards only if the ID is free. A SqlException falls
-                    // through and is reported the same way as a taken ID.
+                    // Message is null afterwards only if the ID is free.
                     CustomerTbl customer = (from customers in dc.CustomerTbl.Where(m => m.Id == id)
                                             select customers).SingleOrDefault();
 
@@ -187,9 +186,12 @@ namespace ValdaTia.SqlLinq
                         return;
                 }
                 catch (System.Data.SqlClient.SqlException)
-                { }
+                {
+                    Message = "ID cannot be checked !";
+                    return;
+                }
 
-                // ID vorhanden oder SQL-Exception
+                // ID vorhanden
                 Message = "ID already exists !";
             }
         }

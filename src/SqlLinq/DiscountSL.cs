@@ -126,11 +126,10 @@ namespace ValdaTia.SqlLinq  //ValdaTia/SQL/LINQ
                                   where discount.Id == id
                                   select discount).SingleOrDefault<DiscountTbl>();
 
-                    // Message stays null only when no row has this id. A SQL failure also reports
-                    // "ID already exists".
+                    // Message stays null only when no row has this id.
                     if (unique == null) return;
                 }
-                catch (SqlException) { /* do nothing */ }
+                catch (SqlException) { Message = "ID cannot be checked !"; return; }
                 Message = "ID already exists !";
             }
         }

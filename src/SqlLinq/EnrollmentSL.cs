@@ -101,11 +101,14 @@ namespace ValdaTia.SqlLinq  //ValdaTia/SQL/LINQ
                                   && enrollment.IdCustomer == idCustomer
                                   select enrollment).SingleOrDefault<EnrollmentTbl>();
 
-                    // A null Message means the pair is not yet enrolled. A SQL failure also yields
-                    // the "already exist" message.
+                    // A null Message means the pair is not yet enrolled.
                     if (unique == null) return;
                 }
-                catch (SqlException) { /* do nothing */ }
+                catch (SqlException)
+                {
+                    Message = String.Format("Enrollment with Event ID{0:D3} and Customer ID{1:D3} cannot be checked !", idEvent, idCustomer);
+                    return;
+                }
                 Message = String.Format("Enrollment with Event ID{0:D3} and Customer ID{1:D3} already exist  !", idEvent, idCustomer);
             }
         }
@@ -172,7 +175,6 @@ namespace ValdaTia.SqlLinq  //ValdaTia/SQL/LINQ
                         unique.CountMember = enrollment.CountMember;
                         unique.EventPrice = enrollment.EventPrice;
                         unique.TotalPrice = enrollment.TotalPrice;
-                        unique.DT = enrollment.DT;
                         if (enrollment.UpdateTS) unique.DT = enrollment.DT; // TS = TimeStamp
                         db.SubmitChanges();
                         return;

@@ -151,9 +151,8 @@ namespace ValdaTia.SqlLinq
                      select m).SingleOrDefault();
                     if (evend == null) return;                   // gewünscht, da PK neu ist !
                 }
-                catch (SqlException) { }
-                // Reached both when a row with this ID is found and on a SqlException, so callers
-                // see the same message in either case. A null Message means the ID is free.
+                catch (SqlException) { Message = "ID cannot be checked !"; return; }
+                // Reached when a row with this ID is found. A null Message means the ID is free.
                 Message = "ID already exists !";
             }
         }

@@ -69,8 +69,8 @@ namespace ValdaTia.SqlLinq
         }
 
         /// <summary>
-        /// Message stays null only when no row has this ID. A failed query also sets "ID already
-        /// exists", so the ID counts as taken when the database cannot be asked.
+        /// Message stays null only when no row has this ID. A failed query sets "ID cannot be
+        /// checked", so the ID counts as taken when the database cannot be asked.
         /// </summary>
         public void CheckPK(int id)
         {
@@ -84,7 +84,7 @@ namespace ValdaTia.SqlLinq
                 {
                     if (valdaTia.OrderTbl.Where(m => m.Id == id).SingleOrDefault<OrderTbl>() == null) return;
                 }
-                catch (System.Data.SqlClient.SqlException) { }
+                catch (System.Data.SqlClient.SqlException) { Message = "ID cannot be checked !"; return; }
                 Message = "ID already exists !";
             }
         }
@@ -158,8 +158,8 @@ namespace ValdaTia.SqlLinq
         }
 
         /// <summary>
-        /// Every column except Id is overwritten. An ID with no row gets the same message as a
-        /// database failure.
+        /// Every column except Id is overwritten, DT only when UpdateTS is set. An ID with no row
+        /// gets the same message as a database failure.
         /// </summary>
         public void Update(Order order)
         {
@@ -184,7 +184,6 @@ namespace ValdaTia.SqlLinq
                         orderTbl.TotalPrice = order.TotalPrice;
                         orderTbl.Onset = order.Onset;
                         orderTbl.Until = order.Until;
-                        orderTbl.DT = order.DT;
                         if (order.UpdateTS) orderTbl.DT = order.DT;
                         valdaTia.SubmitChanges();
                         return;

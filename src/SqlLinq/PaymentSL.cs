@@ -93,8 +93,8 @@ namespace ValdaTia.SqlLinq
         }
 
         /// <summary>
-        /// Message stays null only when the ID is free; a failed query also reports the ID as
-        /// taken.
+        /// Message stays null only when the ID is free; a failed query reports that the ID
+        /// cannot be checked.
         /// </summary>
         public void CheckPK(int id)
         {
@@ -108,7 +108,7 @@ namespace ValdaTia.SqlLinq
                 {
                     if (valdaTia.PaymentTbl.Where(m => m.Id == id).SingleOrDefault<PaymentTbl>() == null) return;
                 }
-                catch (System.Data.SqlClient.SqlException) { }
+                catch (System.Data.SqlClient.SqlException) { Message = "ID cannot be checked !"; return; }
                 Message = "ID already exists !";
             }
         }

@@ -137,12 +137,13 @@ namespace ValdaTia.SqlLinq {
                        (from m in data.StatusTbl
                         where m.Id == id
                         select m).SingleOrDefault();
-                    // Message stays null only when no row has this ID. Every other outcome,
-                    // including a SqlException, ends with the "already exists" text.
+                    // Message stays null only when no row has this ID.
                     if (status == null) {
                         return;
                     }
                 } catch (SqlException) {
+                    Message = "ID cannot be checked !";
+                    return;
                 }
 
                 Message = "ID already exists !";

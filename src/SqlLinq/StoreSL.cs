@@ -64,10 +64,9 @@ namespace ValdaTia.SqlLinq {
                                                                   Title = store.Title,
                                                                   Text = store.Text
                                                               };
-                    // i counts only query rows, not the placeholder, so n is the position among
-                    // stores in Code order. With a term present and the third store matching, n is
-                    // 2 while that store sits at collection index 3.
-                    int i = 0;
+                    // i starts after the placeholder, so n is the store's index in the collection.
+                    // With a term present and the third store matching, n is 3.
+                    int i = storeCollect.Count;
                     foreach (Store store in storeList) {
                         storeCollect.Add(store);
                         // An empty code never matches, so passing "" leaves n at -1 even though
@@ -154,12 +153,13 @@ namespace ValdaTia.SqlLinq {
                        (from m in data.StoreTbl
                         where m.Code == code
                         select m).SingleOrDefault();
-                    // Message stays null only when no store has this code. A SqlException also
-                    // ends with the "already exists" text.
+                    // Message stays null only when no store has this code.
                     if (store == null) {
                         return;
                     }
                 } catch (SqlException) {
+                    Message = "Code cannot be checked !";
+                    return;
                 }
 
                 Message = "Code already exists !";

@@ -121,11 +121,15 @@ namespace ValdaTia.UserCtrl
       {
         this.Currency = App.GParam.Currency;
         this.enrollmentSL = new EnrollmentSL();
+        // Selecting a row in LoadData replaces App.GParam.EditEnrollment, so the pending one is kept
+        // aside and put back.
+        ValdaTia.Model.Enrollment pending = App.GParam.EditEnrollment;
         this.LoadData(-1);
         // A pending enrollment for this customer that already carries an event (IdEvent > 0) is
         // completed with that event's code, title and price, and the editor opens on it.
-        if (App.GParam.EditEnrollment != null && App.GParam.EditEnrollment.IdCustomer == App.GParam.ActCustomer.Id && App.GParam.EditEnrollment.IdEvent > 0)
+        if (pending != null && pending.IdCustomer == App.GParam.ActCustomer.Id && pending.IdEvent > 0)
         {
+          App.GParam.EditEnrollment = pending;
           this.eventSL = new EventSL();
           ValdaTia.Model.Event actevent = this.eventSL.SelectId(App.GParam.EditEnrollment.IdEvent);
           if (this.eventSL.Message != null)

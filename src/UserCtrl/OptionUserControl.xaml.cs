@@ -36,8 +36,8 @@ namespace ValdaTia.UserCtrl
     private bool beginningEdit { get; set; }
 
     /// <summary>
-    /// Key fetched when the new-item placeholder row is selected, and given to the row only if that
-    /// row is committed as an insert.
+    /// Key fetched when a new-item placeholder row is selected. All grids share it, so an insert
+    /// fetches its own key when the row is committed.
     /// </summary>
     private int newId { get; set; }
 
@@ -165,7 +165,7 @@ namespace ValdaTia.UserCtrl
       else
       {
         if ( addingNewItem ) {
-          src.Id = newId;
+          src.Id = paymentSL.NewPK();
           paymentSL.Insert( src );
           if ( paymentSL.Message != null ) Auxiliary.ShowMessage( "SQL Error", paymentSL.Message, this );
         }
@@ -253,7 +253,7 @@ namespace ValdaTia.UserCtrl
       else
       {
         if ( addingNewItem ) {
-          src.Id = newId;
+          src.Id = statusSL.NewPK();
           statusSL.Insert( src );
           if ( statusSL.Message != null ) Auxiliary.ShowMessage( "SQL Error", statusSL.Message, this );
         }
@@ -339,9 +339,8 @@ namespace ValdaTia.UserCtrl
         Auxiliary.ShowMessage( "Input Error", message + " is missing or invalid!\nMaybe too long or not the correct value.", this );
       else
       {
-        // newId comes from whichever grid last had its placeholder selected.
         if ( addingNewItem ) {
-          src.Id = newId;
+          src.Id = discountSL.NewPK();
           discountSL.Insert( src );
           if ( discountSL.Message != null ) Auxiliary.ShowMessage( "SQL Error", discountSL.Message, this );
         }

@@ -146,6 +146,8 @@ namespace ValdaTia.WinView
 
 		private void btItem_Click(object sender, RoutedEventArgs e)
 		{
+			// Without an enrollment from load there is nothing to cancel.
+			if (enrollment == null) return;
 			// The message only informs; the delete runs however it is dismissed.
 			Auxiliary.ShowMessage("Warning", "The current Event will be canceled", this);
 			enrollmentSL.Delete(enrollment.IdEvent, enrollment.IdCustomer);

@@ -26,6 +26,7 @@ namespace ValdaTia.Tests
             var list = new ObservableCollection<Store>();
             Assert.Equal(0, sl.SelectAll("STH", list, null));
             Assert.Equal("STH", list.Single().Code);
+            Assert.Equal("STH", list[sl.SelectAll("STH", list, "All")].Code);
         }
 
         [Fact]

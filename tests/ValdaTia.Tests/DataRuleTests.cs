@@ -13,14 +13,14 @@ namespace ValdaTia.Tests
     public class DataRuleTests : TestDatabase
     {
         [Fact]
-        public void SelectAll_IndexCountsOnlyRowsBehindTheTermPlaceholder()
+        public void SelectAll_IndexCountsTheTermPlaceholder()
         {
             var sl = new CategorySL();
             sl.Insert(new Category { Code = "AAA", Title = "A", Text = "A" });
             sl.Insert(new Category { Code = "BBB", Title = "B", Text = "B" });
             var list = new ObservableCollection<Category>();
 
-            Assert.Equal(1, sl.SelectAll("BBB", list, "all"));
+            Assert.Equal(2, sl.SelectAll("BBB", list, "all"));
             Assert.Equal(new[] { "< all >", "A", "B" }, list.Select(c => c.Title));
             Assert.Equal(string.Empty, list[0].Code);
             Assert.Equal(-1, sl.SelectAll("", list, null));

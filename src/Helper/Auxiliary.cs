@@ -69,9 +69,9 @@ namespace ValdaTia.Helper
 
         public static readonly string DefaultCategory = "";
         public static readonly string DefaultStore = "";
-        public static readonly int DefaulPayment = 0;
+        public static readonly int DefaultPayment = 0;
         public static readonly int DefaultStatus = 0;
-        public static readonly OrderEnum DefaulState = OrderEnum.All;
+        public static readonly OrderEnum DefaultState = OrderEnum.All;
 
         #endregion
 
@@ -144,11 +144,11 @@ namespace ValdaTia.Helper
             return f < min || f > max;
         }
 
-        public static bool ErrorDateTime(string str, out DateTime dateTime)
+        public static bool TryParseTime(string str, out DateTime dateTime)
         {
             // Only hour and minute patterns are accepted, so the date part of the result is the
-            // current date. The result is true when parsing succeeds, despite the Error prefix.
-            // Without AM/PM the hour runs from 0 to 23, so "14:30" is accepted.
+            // current date. The result is true when parsing succeeds. Without AM/PM the hour runs
+            // from 0 to 23, so "14:30" is accepted.
             string[] formats = { "hh\\:mm tt", "HH\\:mm", "h\\:mm tt", "H\\:mm" };
             return DateTime.TryParseExact(str, formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out dateTime);
         }
@@ -197,13 +197,13 @@ namespace ValdaTia.Helper
             return DateTime.Today.Add(TimeSpan.FromDays(1));
         }
 
-        public static DateTime[] FLDateOfYear(DateTime dt)
+        public static DateTime[] FirstLastDateOfYear(DateTime dt)
         {
             int y = dt.Year;
             return new DateTime[]{ new DateTime(y, 1, 1), new DateTime(y, 12, 31) };
         }
 
-        public static DateTime[] FLDateOfQuarter(DateTime dt)
+        public static DateTime[] FirstLastDateOfQuarter(DateTime dt)
         {
             int y = dt.Year;
             DateTime[] d = new DateTime[2];

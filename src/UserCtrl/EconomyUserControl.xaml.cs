@@ -346,12 +346,12 @@ namespace ValdaTia.UserCtrl
             switch (IdTimeRange)
             {
                 case 1:
-                    dates = Auxiliary.FLDateOfYear(date);
+                    dates = Auxiliary.FirstLastDateOfYear(date);
                     Onset = dates[0];
                     Until = dates[1];
                     break;
                 case 2:
-                    dates = Auxiliary.FLDateOfQuarter(date);
+                    dates = Auxiliary.FirstLastDateOfQuarter(date);
                     Onset = dates[0];
                     Until = dates[1];
                     break;

@@ -66,7 +66,7 @@ namespace ValdaTia.WinView
 			else
 			{
 				EditMode = "New";
-				NewRecord.IdPayment = Auxiliary.DefaulPayment;
+				NewRecord.IdPayment = Auxiliary.DefaultPayment;
 				NewRecord.DT = dateTime;
 			}
 			NewRecord.IdEvent = enrollment.IdEvent;
@@ -81,7 +81,7 @@ namespace ValdaTia.WinView
 
 		private void btClear_Click(object sender, RoutedEventArgs e)
 		{
-			NewRecord.IdPayment = Auxiliary.DefaulPayment;
+			NewRecord.IdPayment = Auxiliary.DefaultPayment;
 			NewRecord.CountMember = 0;
 			NewRecord.Paid = false;
 			NewRecord.TotalPrice = 0;

@@ -110,10 +110,10 @@ namespace ValdaTia.WinView {
         private void btTimeConfirm_Click(object sender, RoutedEventArgs e) {
             poupTime.IsOpen = false; 
             DateTime ts = DateTime.Today;
-            // The time is applied only when ErrorDateTime returns true, and only its time of day
+            // The time is applied only when TryParseTime returns true, and only its time of day
             // is used; the date stays. For example, an appointment at 09:00 with 14:30 entered
             // becomes 14:30 on the same day.
-            if(Helper.Auxiliary.ErrorDateTime(NewTimePoint, out ts)) {
+            if(Helper.Auxiliary.TryParseTime(NewTimePoint, out ts)) {
                 NewRecord.Appointment = NewRecord.Appointment.Date.Add(ts.TimeOfDay);
             } 
         }

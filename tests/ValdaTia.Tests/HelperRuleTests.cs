@@ -13,9 +13,9 @@ namespace ValdaTia.Tests
         public void DateRanges_CoverTheWholeYearQuarterMonthAndWeek()
         {
             var day = new DateTime(2024, 2, 15);
-            Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2024, 12, 31) }, Auxiliary.FLDateOfYear(day));
-            Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2024, 3, 31) }, Auxiliary.FLDateOfQuarter(day));
-            Assert.Equal(new[] { new DateTime(2024, 10, 1), new DateTime(2024, 12, 31) }, Auxiliary.FLDateOfQuarter(new DateTime(2024, 11, 3)));
+            Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2024, 12, 31) }, Auxiliary.FirstLastDateOfYear(day));
+            Assert.Equal(new[] { new DateTime(2024, 1, 1), new DateTime(2024, 3, 31) }, Auxiliary.FirstLastDateOfQuarter(day));
+            Assert.Equal(new[] { new DateTime(2024, 10, 1), new DateTime(2024, 12, 31) }, Auxiliary.FirstLastDateOfQuarter(new DateTime(2024, 11, 3)));
             Assert.Equal(new[] { new DateTime(2024, 2, 1), new DateTime(2024, 2, 29) }, Auxiliary.FirstLastDateOfMonth(day));
 
             CultureInfo before = Thread.CurrentThread.CurrentCulture;
@@ -44,17 +44,17 @@ namespace ValdaTia.Tests
         }
 
         [Fact]
-        public void ErrorDateTime_AcceptsTimesOfDayOnly()
+        public void TryParseTime_AcceptsTimesOfDayOnly()
         {
             DateTime time;
-            Assert.True(Auxiliary.ErrorDateTime("14:30", out time));
+            Assert.True(Auxiliary.TryParseTime("14:30", out time));
             Assert.Equal(new TimeSpan(14, 30, 0), time.TimeOfDay);
-            Assert.True(Auxiliary.ErrorDateTime("9:05", out time));
+            Assert.True(Auxiliary.TryParseTime("9:05", out time));
             Assert.Equal(new TimeSpan(9, 5, 0), time.TimeOfDay);
-            Assert.True(Auxiliary.ErrorDateTime("02:30 PM", out time));
+            Assert.True(Auxiliary.TryParseTime("02:30 PM", out time));
             Assert.Equal(new TimeSpan(14, 30, 0), time.TimeOfDay);
-            Assert.False(Auxiliary.ErrorDateTime("25:00", out time));
-            Assert.False(Auxiliary.ErrorDateTime("2026-01-01", out time));
+            Assert.False(Auxiliary.TryParseTime("25:00", out time));
+            Assert.False(Auxiliary.TryParseTime("2026-01-01", out time));
         }
 
         [Fact]

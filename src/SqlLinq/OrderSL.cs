@@ -239,12 +239,12 @@ namespace ValdaTia.SqlLinq
 
                 try
                 {
-                    IQueryable<OrderTbl> orderTblExceeded = valdaTia.OrderTbl.Where(orderTbl => orderTbl.IdState == 2 && DateTime.Now > orderTbl.Until);
+                    IQueryable<OrderTbl> orderTblExceeded = valdaTia.OrderTbl.Where(orderTbl => orderTbl.IdState == (int)OrderEnum.Loaned && DateTime.Now > orderTbl.Until);
                     // The count and the loop each run the query, so the matching rows are read
                     // twice.
                     if (orderTblExceeded.Count<OrderTbl>() > 0)
                     {
-                        foreach (OrderTbl orderTbl in orderTblExceeded) orderTbl.IdState = 3;
+                        foreach (OrderTbl orderTbl in orderTblExceeded) orderTbl.IdState = (int)OrderEnum.Exceeded;
                         valdaTia.SubmitChanges();
                         return true;
                     }
@@ -252,7 +252,7 @@ namespace ValdaTia.SqlLinq
                     return false;
                 }
                 catch (System.Data.SqlClient.SqlException) { }
-                Message = string.Format("All Orders cannot be checked if they are exceeded !");
+                Message = "All Orders cannot be checked if they are exceeded !";
             }
             return false;
         }

@@ -214,11 +214,9 @@ namespace ValdaTia.SqlLinq
                     // Ids 1, 4 and 7 give 8, and an empty table gives 1. Gaps left by deleted
                     // customers are never reused.
                     int newId = 1;
-                    var task = dc.CustomerTbl;
-
                     // Count and Max are two separate queries. The check is needed because Max over
                     // no rows cannot produce an int.
-                    if (task.Count() > 0)
+                    if (dc.CustomerTbl.Count() > 0)
                         newId = dc.CustomerTbl.Max(m => m.Id) + 1;
 
                     return newId;
@@ -368,15 +366,15 @@ namespace ValdaTia.SqlLinq
 
                 try
                 {
-                    CustomerTbl task = (from tasks in dc.CustomerTbl.Where(m => m.Id == id)
-                                     select tasks).SingleOrDefault();
+                    CustomerTbl customer = (from customers in dc.CustomerTbl.Where(m => m.Id == id)
+                                         select customers).SingleOrDefault();
 
-                    if (task != null)
+                    if (customer != null)
                     {
                         // DeleteOnSubmit only marks the row, and nothing is removed until
                         // SubmitChanges. That call raises the SqlException when another table
                         // still refers to this customer.
-                        dc.CustomerTbl.DeleteOnSubmit(task);
+                        dc.CustomerTbl.DeleteOnSubmit(customer);
                         dc.SubmitChanges();
                         return;
                     }

@@ -148,10 +148,9 @@ namespace ValdaTia.SqlLinq  //ValdaTia/SQL/LINQ
                     // An empty table proposes 1. Otherwise the result is the highest id plus one,
                     // e.g. ids 1, 2, 5 give 6, and gaps are not reused.
                     int max = 1;
-                    var dc = db.DiscountTbl;
                     // The count check is needed because in LINQ to SQL, Max over no rows yields a
                     // null that cannot go into an int and throws.
-                    if (dc.Count<DiscountTbl>() > 0)
+                    if (db.DiscountTbl.Count<DiscountTbl>() > 0)
                         max = db.DiscountTbl.Max(m => m.Id) + 1;
                     return max;
                 }

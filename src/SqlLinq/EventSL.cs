@@ -174,11 +174,10 @@ namespace ValdaTia.SqlLinq
                 {
                     // This starting value is only returned when the table has no rows.
                     int nbr = 1;                         // DB ist noch leer ! erstes Item wird beschrieben !
-                    System.Data.Linq.Table<EventTbl> evendTable = dc.EventTbl;
                     // Max over an empty table has no value to return, so the count check keeps nbr
                     // at 1. Otherwise the highest ID plus one is used, e.g. IDs 1, 2, 7 give 8,
                     // and gaps are not reused.
-                    if (evendTable.Count() > 0) nbr = (from m in dc.EventTbl select m.Id).Max() + 1;
+                    if (dc.EventTbl.Count() > 0) nbr = (from m in dc.EventTbl select m.Id).Max() + 1;
                     return nbr;
                 }
                 catch (SqlException) { }

@@ -2,7 +2,6 @@ using ValdaTia.Model;
 using System;
 using System.Linq;
 using System.Data;
-using System.Data.Linq;
 
 namespace ValdaTia.SqlLinq
 {
@@ -107,10 +106,9 @@ namespace ValdaTia.SqlLinq
                 {
                     id = 1;
 
-                    Table<OrderTbl> orderTbl = valdaTia.OrderTbl;
                     // Without the count check, Max on an empty table would throw because there is
                     // no value to return.
-                    if (orderTbl.Count<OrderTbl>() > 0) id = valdaTia.OrderTbl.Max(m => m.Id) + 1;
+                    if (valdaTia.OrderTbl.Count<OrderTbl>() > 0) id = valdaTia.OrderTbl.Max(m => m.Id) + 1;
 
                     return id;
                 }

@@ -2,7 +2,6 @@ using ValdaTia.Model;
 using System;
 using System.Linq;
 using System.Data;
-using System.Data.Linq;
 using System.Collections.ObjectModel;
 
 namespace ValdaTia.SqlLinq
@@ -130,8 +129,7 @@ namespace ValdaTia.SqlLinq
                 {
                     id = 1;
 
-                    Table<PaymentTbl> paymentTbl = valdaTia.PaymentTbl;
-                    if (paymentTbl.Count<PaymentTbl>() > 0) id = valdaTia.PaymentTbl.Max(m => m.Id) + 1;
+                    if (valdaTia.PaymentTbl.Count<PaymentTbl>() > 0) id = valdaTia.PaymentTbl.Max(m => m.Id) + 1;
 
                     return id;
                 }
@@ -183,10 +181,10 @@ namespace ValdaTia.SqlLinq
 
                 try
                 {
-                    PaymentTbl PaymentTbl = valdaTia.PaymentTbl.Where(m => m.Id == payment.Id).SingleOrDefault<PaymentTbl>();
-                    if (PaymentTbl != null)
+                    PaymentTbl paymentTbl = valdaTia.PaymentTbl.Where(m => m.Id == payment.Id).SingleOrDefault<PaymentTbl>();
+                    if (paymentTbl != null)
                     {
-                        PaymentTbl.Title = payment.Title;
+                        paymentTbl.Title = payment.Title;
                         valdaTia.SubmitChanges();
                         return;
                     }

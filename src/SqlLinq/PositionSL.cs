@@ -68,10 +68,10 @@ namespace ValdaTia.SqlLinq
 
                 try
                 {
-                    IQueryable<PositionTbl> itemTblCollectOrder = valdaTia.PositionTbl.Where(positionTbl => idOrder == positionTbl.IdOrder);
-                    if (itemTblCollectOrder != null)
+                    IQueryable<PositionTbl> positionTblCollectOrder = valdaTia.PositionTbl.Where(positionTbl => idOrder == positionTbl.IdOrder);
+                    if (positionTblCollectOrder != null)
                     {
-                        valdaTia.PositionTbl.DeleteAllOnSubmit(itemTblCollectOrder);
+                        valdaTia.PositionTbl.DeleteAllOnSubmit(positionTblCollectOrder);
                         valdaTia.SubmitChanges();
                         return;
                     }

@@ -168,11 +168,10 @@ namespace ValdaTia.SqlLinq {
 
                 try {
                     int id = 1;
-                    var status = data.StatusTbl;
                     // An empty table has no maximum to convert to int, so this count guard keeps
                     // the first ID at 1. Otherwise the next ID is the highest plus one: IDs 1, 2
                     // and 5 give 6.
-                    if (status.Count() > 0) {
+                    if (data.StatusTbl.Count() > 0) {
                         id = data.StatusTbl.Max(m => m.Id) + 1;
                     }
 

@@ -2,7 +2,7 @@ namespace ValdaTia.Helper
 {
     public class CalcOffer
     {
-        #region Egde
+        #region Properties
 
         private float fact { get; set; }
         private float sum { get; set; }
@@ -45,13 +45,13 @@ namespace ValdaTia.Helper
                 {
                     // E.g. offer 10, steps 2, fact 1: on day 2 the factor becomes 0.9, on day 4 it
                     // becomes 0.81.
-                    float onepercent = fact * offer / 100f;
-                    float hold = 1f - limit / 100f;
-                    if (hold < fact - onepercent)
-                        fact -= onepercent;
+                    float cut = fact * offer / 100f;
+                    float floor = 1f - limit / 100f;
+                    if (floor < fact - cut)
+                        fact -= cut;
                     else
                     {
-                        fact = hold;
+                        fact = floor;
                         check = false;
                     }
                 }

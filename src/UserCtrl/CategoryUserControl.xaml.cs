@@ -7,16 +7,17 @@ using System.ComponentModel;
 using System.Windows.Documents;
 using ValdaTia.WinView;
 using System.Windows;
+using System.Windows.Controls;
 
 namespace ValdaTia.UserCtrl
 {
-    public partial class CategoryUserControl : System.Windows.Controls.UserControl
+    public partial class CategoryUserControl : UserControl
     {
         #region Privates
 
         private Category category;
-        private System.Windows.Controls.GridViewColumnHeader liviColHeader;
-        private ValdaTia.Helper.HeaderMark liviHeaderMark;
+        private GridViewColumnHeader liviColHeader;
+        private HeaderMark liviHeaderMark;
         private CategorySL categorySL;
         #endregion Privates
 
@@ -36,7 +37,7 @@ namespace ValdaTia.UserCtrl
 
         #region Functions
 
-        private void SortCollect(bool reset, System.Windows.Controls.GridViewColumnHeader colHeader)
+        private void SortCollect(bool reset, GridViewColumnHeader colHeader)
         {
             string sortBy = colHeader.Tag.ToString();
             // The old mark is removed through the old header's adorner layer, so this must run
@@ -54,7 +55,7 @@ namespace ValdaTia.UserCtrl
             if (this.liviColHeader == colHeader && this.liviHeaderMark.LSD == ListSortDirection.Ascending)
                 sortDir = ListSortDirection.Descending;
             this.liviColHeader = colHeader;
-            this.liviHeaderMark = new ValdaTia.Helper.HeaderMark(this.liviColHeader, sortDir);
+            this.liviHeaderMark = new HeaderMark(this.liviColHeader, sortDir);
             AdornerLayer.GetAdornerLayer(this.liviColHeader).Add(this.liviHeaderMark);
             this.liviCollect.Items.SortDescriptions.Add(new SortDescription(sortBy, sortDir));
         }
@@ -62,11 +63,11 @@ namespace ValdaTia.UserCtrl
 
         #region Events
 
-        private void liviColumnHeader_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void liviColumnHeader_Click(object sender, RoutedEventArgs e)
         {
-            SortCollect(false, sender as System.Windows.Controls.GridViewColumnHeader);
+            SortCollect(false, sender as GridViewColumnHeader);
         }
-        private void UserControl_Loaded(object sender, System.Windows.RoutedEventArgs e)
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             this.categorySL = new CategorySL();
             LoadData(string.Empty);
@@ -88,11 +89,11 @@ namespace ValdaTia.UserCtrl
                     this.liviCollect.SelectedIndex = 0;
             }
         }
-        private void liviCollect_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        private void liviCollect_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (this.CategoryCollect.Count > 0)
             {
-                this.category = (ValdaTia.Model.Category)((System.Windows.Controls.ListView)sender).SelectedItem;
+                this.category = (Category)((ListView)sender).SelectedItem;
                 // SelectedItem is null once the selection is cleared, for example after a delete.
                 // Falling back to the first row keeps Edit and Delete pointed at a category.
                 if (this.category == null)

@@ -6,16 +6,17 @@ using System.ComponentModel;
 using System.Windows.Documents;
 using ValdaTia.WinView;
 using System.Windows;
+using System.Windows.Controls;
 
 namespace ValdaTia.UserCtrl
 {
-    public partial class CustomerUserControl : System.Windows.Controls.UserControl
+    public partial class CustomerUserControl : UserControl
     {
         #region Privates
 
         private Customer customer;
-        private System.Windows.Controls.GridViewColumnHeader liviColHeader;
-        private ValdaTia.Helper.HeaderMark liviHeaderMark;
+        private GridViewColumnHeader liviColHeader;
+        private HeaderMark liviHeaderMark;
         private CustomerSL customerSL;
         #endregion Privates
 
@@ -35,7 +36,7 @@ namespace ValdaTia.UserCtrl
 
         #region Functions
 
-        private void SortCollect(bool reset, System.Windows.Controls.GridViewColumnHeader colHeader)
+        private void SortCollect(bool reset, GridViewColumnHeader colHeader)
         {
             string sortBy = colHeader.Tag.ToString();
             if (reset || this.liviColHeader != null)
@@ -49,7 +50,7 @@ namespace ValdaTia.UserCtrl
             if (this.liviColHeader == colHeader && this.liviHeaderMark.LSD == ListSortDirection.Ascending)
                 sortDir = ListSortDirection.Descending;
             this.liviColHeader = colHeader;
-            this.liviHeaderMark = new ValdaTia.Helper.HeaderMark(this.liviColHeader, sortDir);
+            this.liviHeaderMark = new HeaderMark(this.liviColHeader, sortDir);
             AdornerLayer.GetAdornerLayer(this.liviColHeader).Add(this.liviHeaderMark);
             this.liviCollect.Items.SortDescriptions.Add(new SortDescription(sortBy, sortDir));
         }
@@ -57,11 +58,11 @@ namespace ValdaTia.UserCtrl
 
         #region Events
 
-        private void liviColumnHeader_Click(object sender, System.Windows.RoutedEventArgs e)
+        private void liviColumnHeader_Click(object sender, RoutedEventArgs e)
         {
-            SortCollect(false, sender as System.Windows.Controls.GridViewColumnHeader);
+            SortCollect(false, sender as GridViewColumnHeader);
         }
-        private void UserControl_Loaded(object sender, System.Windows.RoutedEventArgs e)
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             this.customerSL = new CustomerSL();
             // The active customer, if any, is selected again when the tab comes back.
@@ -83,11 +84,11 @@ namespace ValdaTia.UserCtrl
                     this.liviCollect.SelectedIndex = 0;
             }
         }
-        private void liviCollect_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
+        private void liviCollect_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (this.CustomerCollect.Count > 0)
             {
-                this.customer = (ValdaTia.Model.Customer)((System.Windows.Controls.ListView)sender).SelectedItem;
+                this.customer = (Customer)((ListView)sender).SelectedItem;
                 if (this.customer == null)
                     this.customer = this.CustomerCollect[0];
             }

@@ -10,23 +10,23 @@ using ValdaTia.SqlLinq;
 
 namespace ValdaTia.UserCtrl
 {
-  public partial class EnrollmentUserControl : System.Windows.Controls.UserControl, INotifyPropertyChanged
+  public partial class EnrollmentUserControl : UserControl, INotifyPropertyChanged
   {
     #region Property
     public Currency Currency { get; private set; }
 
-    private ValdaTia.Model.Enrollment enrollment { get; set; }
+    private Enrollment enrollment                 { get; set; }
     private GridViewColumnHeader liviColHeader            { get; set; }
     private HeaderMark liviHeaderMark                     { get; set; }
     private EnrollmentSL enrollmentSL                     { get; set; }
     private EventSL eventSL                               { get; set; }
 
-    public ObservableCollection<ValdaTia.Model.Enrollment> EnrollmentCollect
+    public ObservableCollection<Enrollment> EnrollmentCollect
     {
       get { return _EnrollmentCollect; }
       set { _EnrollmentCollect = value; }
     }
-    ObservableCollection<ValdaTia.Model.Enrollment> _EnrollmentCollect = new ObservableCollection<ValdaTia.Model.Enrollment>();
+    ObservableCollection<Enrollment> _EnrollmentCollect = new ObservableCollection<Enrollment>();
 
     private string _TitleFilter;
     public string TitleFilter
@@ -123,7 +123,7 @@ namespace ValdaTia.UserCtrl
         this.enrollmentSL = new EnrollmentSL();
         // Selecting a row in LoadData replaces App.GParam.EditEnrollment, so the pending one is kept
         // aside and put back.
-        ValdaTia.Model.Enrollment pending = App.GParam.EditEnrollment;
+        Enrollment pending = App.GParam.EditEnrollment;
         this.LoadData(-1);
         // A pending enrollment for this customer that already carries an event (IdEvent > 0) is
         // completed with that event's code, title and price, and the editor opens on it.
@@ -131,7 +131,7 @@ namespace ValdaTia.UserCtrl
         {
           App.GParam.EditEnrollment = pending;
           this.eventSL = new EventSL();
-          ValdaTia.Model.Event actevent = this.eventSL.SelectId(App.GParam.EditEnrollment.IdEvent);
+          Event actevent = this.eventSL.SelectId(App.GParam.EditEnrollment.IdEvent);
           if (this.eventSL.Message != null)
           {
             Auxiliary.ShowMessage("SQL Error", this.eventSL.Message, this);
@@ -176,7 +176,7 @@ namespace ValdaTia.UserCtrl
       {
         // A null selection falls back to the first row. The current row becomes the pending
         // enrollment.
-        this.enrollment = (ValdaTia.Model.Enrollment)((System.Windows.Controls.ListView)sender).SelectedItem;
+        this.enrollment = (Enrollment)((ListView)sender).SelectedItem;
         if (this.enrollment == null)
           this.enrollment = this.EnrollmentCollect[0];
         App.GParam.EditEnrollment = this.enrollment;
@@ -192,22 +192,22 @@ namespace ValdaTia.UserCtrl
     {
       // bEdit true edits the selected row, false starts a new enrollment with no event (IdEvent
       // -1), and null opens whatever App.GParam.EditEnrollment already holds.
-      EditEnrollmentWindow edeitwin = new EditEnrollmentWindow();
+      EditEnrollmentWindow editWindow = new EditEnrollmentWindow();
       if (bEdit != null)
       {
-        edeitwin.IsUpdate = bEdit != null ? (bool)bEdit : false;
-        App.GParam.EditEnrollment = bEdit != null && (bool)bEdit ? this.enrollment : new Model.Enrollment { IdEvent = -1, IdCustomer = App.GParam.ActCustomer.Id };
+        editWindow.IsUpdate = (bool)bEdit;
+        App.GParam.EditEnrollment = (bool)bEdit ? this.enrollment : new Enrollment { IdEvent = -1, IdCustomer = App.GParam.ActCustomer.Id };
       }
-      edeitwin.Owner = Window.GetWindow(this);
-      edeitwin.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
-      edeitwin.ShowDialog();
+      editWindow.Owner = Window.GetWindow(this);
+      editWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+      editWindow.ShowDialog();
       // result
-      if (edeitwin.IdEvent > -1)
+      if (editWindow.IdEvent > -1)
       {
         // An IdEvent above -1 means the dialog saved. The sort resets to the event-code column,
         // then the list reloads with that event's row selected.
         this.SortCollect(true, this.colHeadEventCode);
-        this.LoadData(edeitwin.IdEvent);
+        this.LoadData(editWindow.IdEvent);
       }
     }
     /// <summary>
@@ -219,7 +219,7 @@ namespace ValdaTia.UserCtrl
     {
       // A new enrollment goes to the event view (tab index 2) so an event can be chosen. GotoEvent
       // keeps this pending enrollment alive through Unloaded.
-      App.GParam.EditEnrollment = new Model.Enrollment { IdEvent = -1, IdCustomer = App.GParam.ActCustomer.Id };
+      App.GParam.EditEnrollment = new Enrollment { IdEvent = -1, IdCustomer = App.GParam.ActCustomer.Id };
       App.GParam.ParentTabC.SelectedIndex = 2;
       App.GParam.GotoEvent = true;
     }
@@ -264,7 +264,7 @@ namespace ValdaTia.UserCtrl
     {
       SearchEnrollmentWindow searchenroll = new SearchEnrollmentWindow();
       searchenroll.Owner = Window.GetWindow(this);
-      searchenroll.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
+      searchenroll.WindowStartupLocation = WindowStartupLocation.CenterOwner;
       searchenroll.ShowDialog();
       // result
       if (searchenroll.IdEvent > -1)

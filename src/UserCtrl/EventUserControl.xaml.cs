@@ -17,18 +17,18 @@ namespace ValdaTia.UserCtrl
     #region Property
     public Currency Currency { get; private set; }
 
-    private ValdaTia.Model.Event evend     { get; set; }
+    private Event evend                       { get; set; }
     private GridViewColumnHeader liviColHeader{ get; set; }
     private HeaderMark liviHeaderMark         { get; set; }
     private EventSL eventSL                   { get; set; }
     private CollectionView view               { get; set; }
 
-    public ObservableCollection<ValdaTia.Model.Event> EventCollect
+    public ObservableCollection<Event> EventCollect
     {
       get {  return _EventCollect; }
       set {  _EventCollect = value; }
     }
-    ObservableCollection<ValdaTia.Model.Event> _EventCollect = new ObservableCollection<ValdaTia.Model.Event>();
+    ObservableCollection<Event> _EventCollect = new ObservableCollection<Event>();
 
     private string _TitleFilter;
     public string TitleFilter
@@ -62,7 +62,7 @@ namespace ValdaTia.UserCtrl
     /// </summary>
     private bool Filter(object obj)
     {
-        ValdaTia.Model.Event prop = obj as ValdaTia.Model.Event;
+        Event prop = obj as Event;
 
         if (string.IsNullOrEmpty(TitleFilter))
             return true;
@@ -167,7 +167,7 @@ namespace ValdaTia.UserCtrl
     {
       if (this.EventCollect.Count > 0)
       {
-        this.evend = (ValdaTia.Model.Event)((System.Windows.Controls.ListView)sender).SelectedItem;
+        this.evend = (Event)((ListView)sender).SelectedItem;
         if (this.evend == null)
           this.evend = this.EventCollect[0];
       }
@@ -180,20 +180,20 @@ namespace ValdaTia.UserCtrl
     /// <param name="bEdit"></param>
     private void ShowEdit(bool bEdit)
     {
-      EditEventWindow edeitwin = new EditEventWindow();
+      EditEventWindow editWindow = new EditEventWindow();
       // A null EditEvent opens the window for a new event.
-      edeitwin.EditEvent = bEdit ? this.evend : null;
-      edeitwin.Owner = Window.GetWindow(this);
-      edeitwin.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
-      edeitwin.ShowDialog();
+      editWindow.EditEvent = bEdit ? this.evend : null;
+      editWindow.Owner = Window.GetWindow(this);
+      editWindow.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+      editWindow.ShowDialog();
       // result
-      if (edeitwin.Id > -1)
+      if (editWindow.Id > -1)
       {
         // After a save, the sort resets to Id and the filter is cleared before reloading, so the
         // saved row cannot be filtered out.
         this.SortCollect(true, this.colHeadId);
         this.TitleFilter = string.Empty;
-        this.LoadData(edeitwin.Id);
+        this.LoadData(editWindow.Id);
       }
     }
     /// <summary>
@@ -246,7 +246,7 @@ namespace ValdaTia.UserCtrl
       // Leaving while tab index 3 is selected with a pending enrollment writes the selected
       // event's Id into it; the enrollment view's Loaded uses it when it is above 0. Any other
       // exit discards the pending enrollment.
-      ValdaTia.Model.Event evd = (ValdaTia.Model.Event)this.liviCollect.SelectedItem;
+      Event evd = (Event)this.liviCollect.SelectedItem;
       // wenn Enrllment (3) holen Event  wieder eintragen
       if (App.GParam.ParentTabC.SelectedIndex == 3 && App.GParam.EditEnrollment != null && evd != null)
           App.GParam.EditEnrollment.IdEvent = evd.Id;

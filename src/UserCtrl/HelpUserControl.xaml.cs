@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 namespace ValdaTia.UserCtrl
 {
-  public partial class HelpUserControl : System.Windows.Controls.UserControl
+  public partial class HelpUserControl : UserControl
   {
     /// <summary>
     /// Constructor

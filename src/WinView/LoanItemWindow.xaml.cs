@@ -9,9 +9,9 @@ namespace ValdaTia.WinView
     public partial class LoanItemWindow : Window
     {
         private ObservableCollection<Loan> _LoanCollect = new ObservableCollection<Loan>();
-        private Item lc;
+        private Item item;
 
-        public Item Item { get => lc; set => lc = value; }
+        public Item Item { get => item; set => item = value; }
         public ObservableCollection<Loan> LoanCollect { get => _LoanCollect; set => _LoanCollect = value; }
 
         public LoanItemWindow()
@@ -25,11 +25,11 @@ namespace ValdaTia.WinView
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            LoanSL r = new LoanSL();
-            r.SelectAll(Item.Id, LoanCollect);
+            LoanSL loanSL = new LoanSL();
+            loanSL.SelectAll(Item.Id, LoanCollect);
             // A non-null Message means the query failed; the dialog still opens.
-            if (r.Message != null)
-                Auxiliary.ShowMessage("SQL Error", r.Message, this);
+            if (loanSL.Message != null)
+                Auxiliary.ShowMessage("SQL Error", loanSL.Message, this);
             this.DataContext = this;
         }
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 namespace ValdaTia.UserCtrl
 {
   public partial class HelpUserControl : UserControl

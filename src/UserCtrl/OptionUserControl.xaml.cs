@@ -35,12 +35,6 @@ namespace ValdaTia.UserCtrl
     private bool addingNewItem { get; set; }
     private bool beginningEdit { get; set; }
 
-    /// <summary>
-    /// Key fetched when a new-item placeholder row is selected. All grids share it, so an insert
-    /// fetches its own key when the row is committed.
-    /// </summary>
-    private int newId { get; set; }
-
     private PaymentSL paymentSL { get; set; }
     private StatusSL statusSL { get; set; }
     private DiscountSL discountSL { get; set; }
@@ -114,7 +108,6 @@ namespace ValdaTia.UserCtrl
     {
       addingNewItem = false;
       beginningEdit = false;
-      newId = 0;
 
       // Raises expaPayment_Expanded, which creates paymentSL before the payment grid can call it.
       expaPayment.IsExpanded = true;
@@ -143,14 +136,6 @@ namespace ValdaTia.UserCtrl
 
       paymentSL = new PaymentSL();
       LoadPaymentData();
-    }
-
-    private void dagPayment_SelectionChanged( object sender, SelectionChangedEventArgs e )
-    {
-      DataGrid dg = (DataGrid) sender;
-      if ( dg.SelectedItem == CollectionView.NewItemPlaceholder ) {
-        newId = paymentSL.NewPK();
-      }
     }
 
     private void dagPayment_RowEditEnding( object sender, DataGridRowEditEndingEventArgs e )
@@ -234,14 +219,6 @@ namespace ValdaTia.UserCtrl
       LoadStatusData();
     }
 
-    private void dagStatus_SelectionChanged( object sender, SelectionChangedEventArgs e )
-    {
-      DataGrid dg = (DataGrid) sender;
-      if ( dg.SelectedItem == CollectionView.NewItemPlaceholder ) {
-        newId = statusSL.NewPK();
-      }
-    }
-
     private void dagStatus_RowEditEnding( object sender, DataGridRowEditEndingEventArgs e )
     {
       Status src = e.Row.DataContext as Status;
@@ -314,14 +291,6 @@ namespace ValdaTia.UserCtrl
     {
       discountSL = new DiscountSL();
       LoadDiscountData();
-    }
-
-    private void dagDiscount_SelectionChanged( object sender, SelectionChangedEventArgs e )
-    {
-      DataGrid dg = (DataGrid) sender;
-      if ( dg.SelectedItem == CollectionView.NewItemPlaceholder ) {
-        newId = discountSL.NewPK();
-      }
     }
 
     private void dagDiscount_RowEditEnding( object sender, DataGridRowEditEndingEventArgs e )
